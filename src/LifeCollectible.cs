@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class LifeCollectible : MonoBehaviour
+{
+    public int lifeAmount = 20;
+    public LifeBar barradevida;
+    private PlayerHealth PlayerHealth;
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.CompareTag("Player"))
+        {
+
+            PlayerHealth playerHealth = collision.GetComponent<PlayerHealth>();
+            
+            if (playerHealth.currentHealth < 100)
+            {
+                playerHealth.currentHealth += lifeAmount;
+                barradevida.CambiarVidaActual(playerHealth.currentHealth);
+                Destroy(gameObject);
+            }
+        }
+    }
+}
