@@ -55,7 +55,10 @@ public class PlayerMove : MonoBehaviour
             rb2D.velocity = new Vector2(rb2D.velocity.x, jump);
         }
         #endregion
-
+    }
+    // El clic dura un frame: se lee en Update y no en el paso de física
+    void Update()
+    {
         #region Shoot
         // Disparar con el clic izquierdo del mouse
         if (Input.GetMouseButtonDown(0)) // 0 es el botón izquierdo
