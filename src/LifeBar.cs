@@ -7,7 +7,7 @@ public class LifeBar : MonoBehaviour
     private float vidaMaxima;
 
     // Guarda la vida máxima y llena la barra
-    public void IniciarBarraVidad(float vida)
+    public void IniciarBarraVida(float vida)
     {
         vidaMaxima = vida;
         CambiarVidaActual(vida);

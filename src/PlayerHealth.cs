@@ -17,7 +17,7 @@ public class PlayerHealth : MonoBehaviour
     {
         currentLives = maxLives;
         currentHealth = maxHealth;
-        barradevida.IniciarBarraVidad(currentHealth);
+        barradevida.IniciarBarraVida(currentHealth);
         UpdateHeartDisplay();
 
         deathHandler = GetComponent<PlayerDeathHandler>();
