@@ -12,7 +12,7 @@ public class LifeCollectible : MonoBehaviour
 
             PlayerHealth playerHealth = collision.GetComponent<PlayerHealth>();
             
-            if (playerHealth.currentHealth < 100)
+            if (playerHealth.currentHealth < playerHealth.maxHealth)
             {
                 playerHealth.currentHealth += lifeAmount;
                 barradevida.CambiarVidaActual(playerHealth.currentHealth);
