@@ -20,7 +20,7 @@ public class PlayerMove : MonoBehaviour
     }
     void FixedUpdate()
     {
-        #region Movemento
+        #region Movimiento
         // Mover hacia la derecha
         if (Input.GetKey("d") || Input.GetKey("right"))
         {
